@@ -12,18 +12,16 @@ namespace UnityEngine.UI {
     }
 
     public class CanvasRenderer {
-        public double from, to, start, duration;
-        public float alpha => (float)(to + (from - to) * Math.Max(0, 1 - (PlayerLoop.time + 1e-4 - start) / duration));
-        public void SetAlpha(float alpha) => from = to = alpha;
+        public float alpha;
+        public void SetAlpha(float alpha) => this.alpha = alpha;
     }
 
     public class Image : MonoBehaviour {
         public CanvasRenderer canvasRenderer = new();
 
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) {
-            canvasRenderer = new() { from = canvasRenderer.alpha, to = alpha, start = PlayerLoop.time, duration = duration };
-            PlayerLoop.At(PlayerLoop.time + duration, () => PlayerLoop.Log(gameObject.name + " alpha " + alpha));
-        }
+        // The alpha reaches its target once the duration is up.
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) =>
+            PlayerLoop.At(PlayerLoop.time + duration, () => { canvasRenderer.SetAlpha(alpha); PlayerLoop.Log(gameObject.name + " alpha " + alpha); });
     }
 }
 
