@@ -97,6 +97,7 @@ void Awake (){
         var mess = GameObject.Find("Messenger");
         txt = mess.GetComponent<Text>();
         txt.text = messangertxt;
+        StopAllCoroutines();
         StartCoroutine(Message2());
     }
 

@@ -71,9 +71,13 @@ public class MonoBehaviour {
     public void InvokeRepeating(string methodName, float time, float repeatRate) =>
         PlayerLoop.At(PlayerLoop.time + time, () => { PlayerLoop.Call(this, methodName); InvokeRepeating(methodName, repeatRate, repeatRate); });
 
+    int stops;
+    public void StopAllCoroutines() => stops++;
+
     public void StartCoroutine(IEnumerator routine) {
+        int run = stops;
         if (routine.MoveNext())
-            PlayerLoop.At(PlayerLoop.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), () => StartCoroutine(routine));
+            PlayerLoop.At(PlayerLoop.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), () => { if (run == stops) StartCoroutine(routine); });
     }
 }
 

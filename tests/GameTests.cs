@@ -59,6 +59,11 @@ public class GameTests {
         Assert.True(Label("Messenger").enabled);
         PlayerLoop.Run(0.1f);
         Assert.False(Label("Messenger").enabled);
+        control.addpoints();
+        PlayerLoop.Run(2);
+        control.addpoints();
+        PlayerLoop.Run(2);
+        Assert.True(Label("Messenger").enabled);
         control.bonussound();
         Assert.EndsWith("Controller plays snowman\n", log.ToString());
     }
