@@ -39,7 +39,3 @@ namespace UnityEngine.SceneManagement {
         }
     }
 }
-
-namespace UnityEngine.Assertions { }
-
-namespace UnityEngine.Serialization { }

@@ -104,5 +104,3 @@ public static class QualitySettings { public static int vSyncCount = 1; }
 public static class Application { public static int targetFrameRate = -1; }
 
 public static class Mathf { public static int FloorToInt(float f) => (int)Math.Floor(f); }
-
-public static class Random { }
