@@ -104,16 +104,16 @@ void Awake (){
     IEnumerator Message2()
     {
 	    var mess = GameObject.Find("Messenger");
-        Text txt45 = mess.GetComponent<Text>(); 
-        txt45.enabled = true;
+        Text messengerText = mess.GetComponent<Text>(); 
+        messengerText.enabled = true;
         yield return new WaitForSeconds(3.0f);
-        txt45.enabled = false;
+        messengerText.enabled = false;
     }
 
     public void gameover ()
     {
-        Text oof = timer.GetComponent<Text>();
-        oof.text = "0";
+        Text timerText = timer.GetComponent<Text>();
+        timerText.text = "0";
 
         restart.SetActive(true);
 
@@ -123,8 +123,8 @@ void Awake (){
             PlayerPrefs.SetInt("highscore", snowcounttotal);
 
           var snowrecord2 = GameObject.Find("SnowRecord");
-            Text txt5 = snowrecord2.GetComponent<Text>();
-            txt5.text = snowcounttotal.ToString();
+            Text recordText = snowrecord2.GetComponent<Text>();
+            recordText.text = snowcounttotal.ToString();
 
             newrecsound();
             messangertxt = "NEW WORLD RECORD!";
@@ -138,8 +138,8 @@ void Awake (){
         // goes negative.
         if (timeRemaining > 0)
         {
-            Text txt = timer.GetComponent<Text>();
-            txt.text = niceTime;
+            Text timerText = timer.GetComponent<Text>();
+            timerText.text = niceTime;
         }
         // Exact float compare works because the counter drops by whole seconds from a whole start;
         // timeIsUp keeps gameover to a single call.
