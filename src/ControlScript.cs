@@ -92,7 +92,7 @@ void Awake (){
         txt = mess.GetComponent<Text>();
         txt.text = messangertxt;
         StopAllCoroutines();
-        StartCoroutine(Message2());
+        StartCoroutine(ShowMessage());
     }
 
     public void playsound (){
@@ -101,7 +101,7 @@ void Awake (){
         audio.Play();
     }
 
-    IEnumerator Message2()
+    IEnumerator ShowMessage()
     {
 	    var mess = GameObject.Find("Messenger");
         Text messengerText = mess.GetComponent<Text>(); 
